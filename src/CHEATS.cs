@@ -1,0 +1,5 @@
+// Debug switches, all off for a release build
+public class CHEATS {
+	// play every chapter without its requirements
+	public static bool allChaptersUnlocked = false;
+}

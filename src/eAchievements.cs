@@ -1,0 +1,26 @@
+// The achievements, in the same order as the achievement keys and the achivements list file
+public enum eAchievements {
+	completeChapter1,
+	completeChapter2,
+	completeChapter3,
+	completeChapter4,
+	completeChapter5,
+	completeChapter6,
+	chapter1Stars,
+	chapter2Stars,
+	chapter3Stars,
+	chapter4Stars,
+	chapter5Stars,
+	chapter6Stars,
+	firstKill,
+	firstThreeStar,
+	doubleKill,
+	guardianAngel,
+	achivedFiftyKills,
+	achivedOneHundredKills,
+	earnMoney,
+	firstGun,
+	allGuns,
+	killInnocent,
+	completeAllAchievements
+}

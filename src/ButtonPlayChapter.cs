@@ -178,6 +178,7 @@ public class ButtonPlayChapter : MonoBehaviour{
 	IEnumerator PlayLevel(){
 		GameStats.SaveGame();
 		AudioManager.audioManager.StopMusic();
+		GameManager.isLoadingLevel = true;
 		loadScreenObject.SetActive(true);
 		yield return new WaitForSeconds(0.5f);
 		// Six missions per chapter, so chapter 2 starts at levelID 12.
@@ -197,6 +198,7 @@ public class ButtonPlayChapter : MonoBehaviour{
 		yield return new WaitForSeconds(0.25f);
 		backButton.SetSprite("buttonNext");
 		loadScreenObject.SetActive(false);
+		GameManager.isLoadingLevel = false;
 		currentScreen.SetActive(false);
 	}
 	

@@ -32,6 +32,7 @@ public class ButtonPlayLevel : MonoBehaviour{
 		if(levelG != null){
 			DestroyImmediate(levelG);
 		}
+		GameManager.isLoadingLevel = true;
 		loadScreenObject.SetActive(true);
 		yield return new WaitForSeconds(1f);
 		// LevelConstant.levelID is set before the scene loads.
@@ -47,6 +48,7 @@ public class ButtonPlayLevel : MonoBehaviour{
 		playScreen.SetActive(true);
 		yield return new WaitForSeconds(0.2f);
 		loadScreenObject.SetActive(false);
+		GameManager.isLoadingLevel = false;
 		currentScreen.SetActive(false);
 	}
 	

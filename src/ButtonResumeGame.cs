@@ -14,11 +14,12 @@ public class ButtonResumeGame : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Enabling the pause screen hides the game view and recentres the main camera. OpenObject
-	/// restores the view.
+	/// Enabling the pause screen pauses the game, hides the game view and recentres the main
+	/// camera. OpenObject restores the view and resumes play.
 	/// </summary>
 	void OnEnable()
 	{
+		GameManager.Instance.PauseGame();
 		gameScreenObject.SetActive(false);
 		cameraGameScreen.SetActive(false);
 		Camera.main.transform.position = new Vector3(0f,0f,0f);

@@ -23,6 +23,7 @@ public class ButtonRetryLevel : MonoBehaviour
 	IEnumerator Retry()
 	{
 		DestroyImmediate(GameObject.Find("Level"));
+		GameManager.isLoadingLevel = true;
 		loadScreenObject.SetActive(true);
 		Resources.UnloadUnusedAssets();	
 		yield return new WaitForSeconds(1f);
@@ -37,6 +38,7 @@ public class ButtonRetryLevel : MonoBehaviour
 		WaveSpawner.enemiesDead = 0;
 		yield return new WaitForSeconds(0.2f);
 		loadScreenObject.SetActive(false);
+		GameManager.isLoadingLevel = false;
 		currentScreen.SetActive(false);
 	}
 	

@@ -34,6 +34,7 @@ public class ButtonWaveContiune : MonoBehaviour
 		int dead = WaveSpawner.enemiesDead;
 		int spawn = WaveSpawner.enemiesSpawned;
 		DestroyImmediate(GameObject.Find("Level"));
+		GameManager.isLoadingLevel = true;
 		loadScreenObject.SetActive(true);
 		yield return new WaitForSeconds(1f);
 		Resources.UnloadUnusedAssets();	
@@ -50,6 +51,7 @@ public class ButtonWaveContiune : MonoBehaviour
 		GameObject.FindObjectOfType<WaveSpawner>().ContiuneLevel(dead,spawn);
 		yield return new WaitForSeconds(0.2f);
 		loadScreenObject.SetActive(false);
+		GameManager.isLoadingLevel = false;
 		currentScreen.SetActive(false);
 	}
 	

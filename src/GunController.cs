@@ -717,6 +717,12 @@ public class GunController : MonoBehaviour {
 				}
 			}
 			
+			// fire on release; RayEnemy keeps a tap on a HUD button from firing into the scene
+			if(didFireScope)
+			{
+				FireGun();
+			}
+			
 			// shake
 			Vector3 shake = new Vector3(0,0,0);
 			

@@ -178,7 +178,6 @@ public static class Scenes
 		ButtonHandler restore = Button("RestoreButton", mainMenu, 4f, -4f);
 		restore.gameObject.AddComponent<ButtonRestorePurchases>().buttonHandler = restore;
 		GameObject debugPanel = Obj("DebugPanel", mainMenu, 0f, -4f);
-		debugPanel.AddComponent<DebugDisable>();
 
 		// chapter select
 		Back("ChapterSelectBack", chapterSelect);
@@ -210,6 +209,7 @@ public static class Scenes
 		// gun menu: its back button reads "Next" and goes on to the briefing
 		ButtonBackScreen gunMenuNext = Back("GunMenuNext", gunMenu);
 		Opener("GunMenuStore", gunMenu, 0f, 0f, gunStore, true);
+		Opener("GunMenuMissions", gunMenu, 4f, 0f, missionMenuScreen, true);
 		Back("GunStoreBack", gunStore);
 
 		// briefing
@@ -332,7 +332,7 @@ public static class Scenes
 		achivementManager.showAchivements2 = Button("AchievementsGooglePlay", achievements, 5f, 4f);
 		Back("AchievementsBack", achievements);
 
-		// the debug level button, hidden on start
+		// the debug panel and its level button, both hidden on start
 		ButtonHandler debugLevel = Button("DebugLevelButton", debugPanel, 0f, 0f);
 		ButtonPlayLevel playLevel = debugLevel.gameObject.AddComponent<ButtonPlayLevel>();
 		playLevel.buttonHandler = debugLevel;
@@ -347,6 +347,7 @@ public static class Scenes
 		playLevel.isDebugButton = true;
 		gameManager.playMenu = playLevel;
 		chapterComplete.buttonPlayNext = playLevel;
+		debugPanel.AddComponent<DebugDisable>();
 	}
 
 	private static void BuildGameScreen(GameObject gameScreen, GameManager gameManager, LevelStats levelStats, GunStats gunStats, Camera camera, tk2dCamera tkCamera, GameObject pauseScreen)
@@ -467,15 +468,15 @@ public static class Scenes
 		civilian.walkSettings.walkLocation = Spot("CivilianWalkPoint", level, -4f, -3f);
 		civilian.patrolSettings.patrolLocations = new Transform[] { Spot("PatrolPoint1", level, -4f, -3f), Spot("PatrolPoint2", level, -6f, -3f) };
 		civilian.patrolSettings.patrolSpeed = 0.8f;
-		GameObject car = Obj("Car", level, -12f, -2f);
+		GameObject car = Spot("Car", level, -12f, -2f).gameObject;
 		EnemyBehaviorController.Vehicle vehicle = civilian.vehicleSettings;
 		vehicle.vehicleTransform = car.transform;
 		vehicle.vehicleBody = car.transform;
 		vehicle.vehicleDoor = Obj("CarDoor", car, 0.5f, 0f).transform;
 		vehicle.driverSprite = Sprite("CarDriver", car, 0.5f, 0.5f).gameObject;
 		vehicle.vehicleWheels = new WheelSpin[] { Obj("WheelFront", car, 1f, -0.5f).AddComponent<WheelSpin>(), Obj("WheelBack", car, -1f, -0.5f).AddComponent<WheelSpin>() };
-		vehicle.vehicleEndLocation = Obj("CarStop", level, -5.5f, -2f).transform;
-		vehicle.vehicleFleeLocation = Obj("CarFlee", level, -20f, -2f).transform;
+		vehicle.vehicleEndLocation = Spot("CarStop", level, -5.5f, -2f);
+		vehicle.vehicleFleeLocation = Spot("CarFlee", level, -20f, -2f);
 		vehicle.vehicleSpeed = 3f;
 	}
 

@@ -165,11 +165,6 @@ namespace UnityEngine
 	{
 		private static System.Random generator = new System.Random();
 
-		public static int seed
-		{
-			set { generator = new System.Random(value); }
-		}
-
 		// max is exclusive
 		public static int Range(int min, int max)
 		{

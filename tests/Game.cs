@@ -124,6 +124,13 @@ public static class Game
 		Fire();
 	}
 
+	// Shoots the target and waits for the win screen and its stars.
+	public static void Win()
+	{
+		Shoot("Target");
+		Run("wait 4");
+	}
+
 	// A touch on the scene, away from the HUD: the release fires.
 	public static void Fire()
 	{

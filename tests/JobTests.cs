@@ -148,8 +148,7 @@ public class JobTests
 	{
 		Game.Start();
 		Game.PlayChapter(1);
-		Game.Shoot("Target");
-		Game.Run("wait 4");
+		Game.Win();
 		Assert.True(Game.Shown("WinScreen"));
 		Assert.True(Game.Shown("WinStar3"));
 		Assert.Equal("Flawless Victory!", Game.Text("TimeText"));
@@ -254,8 +253,8 @@ public class JobTests
 				PlayerPrefs.SetInt("missionplay" + i, i == 2 ? 2 : 3);
 		});
 		Game.PlayMission(1, 6);
-		Game.Shoot("Target");
-		Game.Run("wait 4", "tap WinChapter");
+		Game.Win();
+		Game.Run("tap WinChapter");
 		Assert.True(Game.Shown("ChapterComplete"));
 		Assert.Equal("0", Game.Text("Fails6"));
 		Assert.True(Game.Shown("Restart3"));
@@ -342,8 +341,7 @@ public class JobTests
 		Assert.Equal(2, log.Split('\n').Count(line => line.Contains("banner shown")));
 		Assert.Equal(2, log.Split('\n').Count(line => line.Contains("page view: MainMenu")));
 		Game.PlayChapter(1);
-		Game.Shoot("Target");
-		Game.Run("wait 4");
+		Game.Win();
 		Assert.Contains("Analytics event: GameStat / TargetKilled / Level1", Game.log.ToString());
 		Assert.Contains("Analytics event: GamePlay / CompletedLevel / Level1", Game.log.ToString());
 	}

@@ -44,8 +44,7 @@ public class RuleTests
 		Game.Start();
 		Game.PlayChapter(1);
 		Game.LoseAndRetry("RetryButton");
-		Game.Shoot("Target");
-		Game.Run("wait 4");
+		Game.Win();
 		Assert.Equal("Good Job", Game.Text("TimeText"));
 		Assert.True(Game.Shown("WinStar2"));
 		Assert.False(Game.Shown("WinStar3"));
@@ -54,8 +53,7 @@ public class RuleTests
 		Assert.DoesNotContain("Rate me", Game.log.ToString());
 		// a replay with the same fail pays 10% and asks for a rating, once
 		Game.Run("tap WinMissions", "tap Mission1", "wait 1", "tap StartButton", "wait 0.5");
-		Game.Shoot("Target");
-		Game.Run("wait 4");
+		Game.Win();
 		Assert.Equal("Reward $10", Game.Text("MoneyEarnt"));
 		Assert.Equal(110, PlayerPrefs.GetInt("Coins"));
 		Assert.Contains("Rate me: popup shown", Game.log.ToString());
@@ -63,8 +61,7 @@ public class RuleTests
 		Game.Run("tap WinMissions", "tap Mission1", "wait 1", "tap StartButton", "wait 0.5");
 		Game.LoseAndRetry("RetryButton");
 		Game.LoseAndRetry("LoseWeaponRetry");
-		Game.Shoot("Target");
-		Game.Run("wait 4");
+		Game.Win();
 		Assert.Equal("Poor Effort :(", Game.Text("TimeText"));
 		Assert.Equal("Reward $5", Game.Text("MoneyEarnt"));
 		Assert.Equal(2, PlayerPrefs.GetInt("missionplay0"));
@@ -73,8 +70,7 @@ public class RuleTests
 		// a flawless replay pays 20%
 		Game.Run("tap WinMissions", "tap Mission1", "wait 1", "tap StartButton", "wait 0.5", "tap PauseButton", "tap MenuButton");
 		Game.PlayChapter(1);
-		Game.Shoot("Target");
-		Game.Run("wait 4");
+		Game.Win();
 		Assert.Equal("Reward $20", Game.Text("MoneyEarnt"));
 		Assert.Equal(3, PlayerPrefs.GetInt("missionplay0"));
 	}

@@ -100,7 +100,8 @@ public static class Game
 	}
 
 	// Tilts the device until the reticule sits where a shot lands on the named character's
-	// collider (the shot drops with the level's distance), then taps to fire.
+	// collider (the shot drops with the level's distance) and the character moves slower than a
+	// car, so that the collider does not jump when it gets out before the shot, then taps to fire.
 	public static void Shoot(string name)
 	{
 		Shoot(GameObject.Find(name));
@@ -111,12 +112,14 @@ public static class Game
 		BoxCollider box = target.GetComponent<BoxCollider>();
 		float drop = GameManager.Instance.levelStats.levelDistance[LevelConstant.levelID] * 0.0011f;
 		Transform reticule = GameObject.Find("GunReticule").transform;
+		Vector3 last = Vector3.zero;
 		for (int i = 0; i < 300; i++)
 		{
 			Vector3 aim = target.transform.position + Vector3.Scale(target.transform.lossyScale, box.center) + new Vector3(0f, drop, 0f);
 			Vector3 miss = aim - reticule.position;
-			if (Math.Abs(miss.x) < 0.05f && Math.Abs(miss.y) < 0.05f)
+			if (Math.Abs(miss.x) < 0.05f && Math.Abs(miss.y) < 0.05f && Vector3.Distance(aim, last) < 0.03f)
 				break;
+			last = aim;
 			Host.SetAcceleration(new Vector3(Math.Clamp(miss.x / 0.12f, -1f, 1f), Math.Clamp(miss.y / 0.08f, -1f, 1f), 0f));
 			Player.Frames(1);
 		}

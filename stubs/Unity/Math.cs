@@ -53,7 +53,7 @@ namespace UnityEngine
 			get { return new Vector3(0f, 0f, 1f); }
 		}
 
-		public float magnitude
+		private float magnitude
 		{
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}

@@ -858,11 +858,13 @@ public class EnemyBehaviorController : MonoBehaviour
 							}
 
 							// At either end of a ping-pong route, the sequence advances and every
-							// patrol point's forward is reversed. NextBehaviorSequence resets
-							// patrolCounter to 0 before patrolDirection is added.
+							// patrol point's forward is reversed. The counter is kept across
+							// NextBehaviorSequence, so the route turns back from the end it reached.
 							if(patrolCounter >= patrolSettings.patrolLocations.Length - 1 || patrolCounter <= 0)
 							{
+								int endCounter = patrolCounter;
 								NextBehaviorSequence();
+								patrolCounter = endCounter;
 								for(int i = 0; i < patrolSettings.patrolLocations.Length; i++)
 								{
 									patrolSettings.patrolLocations[i].forward = -patrolSettings.patrolLocations[i].forward;

@@ -318,7 +318,7 @@ public class GunController : MonoBehaviour {
 		{
 			startinPoint = -0.25f;
 		}
-		else if(Input.acceleration.y < -0.35f && Input.acceleration.y > -0.75f)
+		else if(Input.acceleration.y < -0.3f && Input.acceleration.y > -0.75f)
 		{
 			startinPoint = -0.5f;
 		}
@@ -438,11 +438,12 @@ public class GunController : MonoBehaviour {
 						// first kill achievement
 						GameStats.shotsHit++;
 					
+						// shot an enemy
+						KillEnemy(hit.transform.GetComponent<EnemyBehaviorController>(), hit.point);
+
 						// check for first kill achievement
 						if(GameStats.targetsEliminated >= 50)
 						{
-							// targetsEliminated is only read here, so these thresholds depend on
-							// where it is raised.
 							AchievementHandler.achivementHandler.CompleteAchievement(eAchievements.achivedFiftyKills);
 						}
 						
@@ -451,9 +452,6 @@ public class GunController : MonoBehaviour {
 						{
 							AchievementHandler.achivementHandler.CompleteAchievement(eAchievements.achivedOneHundredKills);
 						}
-					
-						// shot an enemy
-						KillEnemy(hit.transform.GetComponent<EnemyBehaviorController>(), hit.point);
 						
 						// check for multi kill
 						Ray ray2 = new Ray(raycastTrans, new Vector3(0,0,1));
@@ -539,8 +537,11 @@ public class GunController : MonoBehaviour {
 							AudioManager.audioManager.PlayShotSound((AudioManager.ShotSounds)gunStats.weaponShotSoundID[gunStats.GetEquippedGun()]);
 						}
 						
+						// increment
+						shotAmounts++;
+	
 						// check for empty shots
-						if(shotAmounts >= gunStats.clipAmount[gunStats.GetEquippedGun()]-1)
+						if(shotAmounts >= gunStats.clipAmount[gunStats.GetEquippedGun()])
 						{
 							// clear shot count
 							shotAmounts = 0;
@@ -548,9 +549,6 @@ public class GunController : MonoBehaviour {
 							// play reload sound
 							AudioManager.audioManager.PlayReloadSoundDelayed((AudioManager.ReloadSounds)gunStats.weaponShotReloadID[gunStats.GetEquippedGun()], reloadTime);
 						}
-	
-						// increment
-						shotAmounts++;
 	
 						// shoot
 						RayEnemy(firePosition.position + distanceVector);

@@ -213,6 +213,40 @@ public class RuleTests
 		Assert.False(Game.Playing("reload2"));
 		Game.Run("wait 1");
 		Assert.True(Game.Playing("reload2"));
+		// the next clip reloads after shot 16, not 15
+		for (int shot = 9; shot <= 15; shot++)
+			Game.Run("wait 1.1", "drag 0 0");
+		Game.Run("wait 1");
+		Assert.False(Game.Playing("reload2"));
+		Game.Run("wait 0.1", "drag 0 0", "wait 1");
+		Assert.True(Game.Playing("reload2"));
+	}
+
+	[Fact]
+	public void AHeldTiltStaysAPingPongPatrolTurnsBackAndTheFiftiethTargetIsFiftyDown()
+	{
+		Game.Start(delegate {
+			GameStats.targetsEliminated = 49;
+			Host.SetAcceleration(new Vector3(0f, -0.32f, 0f));
+		});
+		Game.PlayChapter(1);
+		// started at -0.32, the neutral tilt is the -0.5 band's: only the scope sways
+		Host.SetAcceleration(new Vector3(0f, -0.5f, 0f));
+		Transform reticule = Game.Find("GunReticule").transform;
+		float startY = reticule.position.y;
+		Game.Run("wait 1");
+		Assert.InRange(reticule.position.y - startY, -0.5f, 0.5f);
+		// the patrol walks to its far end and back
+		EnemyBehaviorController civilian = Game.Get<EnemyBehaviorController>("Civilian");
+		civilian.patrolSettings.usePingPongPatrol = true;
+		Game.Run("wait 7");
+		for (int i = 0; i < 30 && civilian.transform.position.x > -5.1f; i++)
+			Game.Run("wait 0.1");
+		Game.Run("wait 0.5");
+		Assert.Equal(EnemyBehaviorController.Behaviors.Patrol, civilian.GetBehavior());
+		Assert.InRange(civilian.transform.position.x, -5.1f, -4f);
+		Game.Win();
+		Assert.Equal(1, PlayerPrefs.GetInt("0x3x16"));
 	}
 
 	[Fact]

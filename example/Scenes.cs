@@ -117,6 +117,9 @@ public static class Scenes
 		tk2dCamera tkCamera = cameraObject.AddComponent<tk2dCamera>();
 		transition = Hidden("Transition", null, 0f, 0f);
 		GameObject loadScreen = Hidden("LoadScreen", null, 0f, 0f);
+		// the load screen covers the view in front of the screens and the HUD, so it takes the touches
+		loadScreen.transform.position = new Vector3(0f, 0f, 0.5f);
+		loadScreen.AddComponent<BoxCollider>().size = new Vector3(15f, 10f, 0.2f);
 		screens.Add(loadScreen);
 		GameObject gameCamera = Hidden("GameCamera", null, 0f, 0f);
 
@@ -223,6 +226,9 @@ public static class Scenes
 
 		// game screen: the gun, its reticule and the HUD
 		BuildGameScreen(gameScreen, gameManager, levelStats, gunStats, camera, tkCamera, pauseScreen);
+		// a wave's end screens hide the alert sign, so the next wave sounds the siren again
+		winWaveScreen.AddComponent<CloseObjectOnOpen>().objectToClose = gameManager.gunController.alertHUD;
+		loseWaveScreen.AddComponent<CloseObjectOnOpen>().objectToClose = gameManager.gunController.alertHUD;
 		ButtonHandler resume = Button("ResumeButton", pauseScreen, 0f, 0f);
 		ButtonResumeGame resumeGame = resume.gameObject.AddComponent<ButtonResumeGame>();
 		resumeGame.buttonHandler = resume;

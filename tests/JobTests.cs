@@ -243,6 +243,8 @@ public class JobTests
 		Assert.Equal(6, WaveSpawner.enemiesDead);
 		Assert.Equal("0", GameManager.Instance.menuWaveCounter.text);
 		Assert.Equal("Reward $625", Game.Text("MoneyEarnt2"));
+		// the end screen hides the alert sign, so the next wave sounds the siren again
+		Assert.False(GameManager.Instance.gunController.alertHUD.activeSelf);
 	}
 
 	[Fact]

@@ -441,12 +441,6 @@ public class EnemyBehaviorController : MonoBehaviour
 	// Command to kill the enemy behavior
 	public void Kill(GunController gunController)
 	{
-		if(shouldFadeOut)
-		{
-			FadeIn fadeOut = this.enemyAnimation.gameObject.AddComponent<FadeIn>();
-			fadeOut.destroyScript = false;
-			fadeOut.isFadingOut = true;
-		}
 
 
 		// This is computed before this character changes state. The machine-gun loop is stopped
@@ -490,6 +484,14 @@ public class EnemyBehaviorController : MonoBehaviour
 			}
 		}
 
+
+		// Fades out only past the enemiesToKill gate, once the character really dies.
+		if(shouldFadeOut)
+		{
+			FadeIn fadeOut = this.enemyAnimation.gameObject.AddComponent<FadeIn>();
+			fadeOut.destroyScript = false;
+			fadeOut.isFadingOut = true;
+		}
 
 		// Counted only after the enemiesToKill gate, so each wave death is counted once, when the
 		// character really dies.

@@ -351,6 +351,10 @@ public class GunController : MonoBehaviour {
 		} else {
 			// hes still alive, decrease hp
 			health -= dmgAmount;
+			// a lethal hit loses the game at once
+			if(health <= 0) {
+				GameManager.Instance.LoseGame();
+			}
 		}
 	}
 	
@@ -458,8 +462,8 @@ public class GunController : MonoBehaviour {
 						RaycastHit hit2;
 						
 						if(Physics.SphereCast(ray2, shootRadius, out hit2, 100)) {
-							// check for enemy
-							if(hit2.transform.tag == "Enemy") {
+							// check for another enemy; one that lives on behind its enemiesToKill keeps its collider
+							if(hit2.transform.tag == "Enemy" && hit2.transform != hit.transform) {
 								// hit complete
 								AchievementHandler.achivementHandler.CompleteAchievement(eAchievements.doubleKill);
 						

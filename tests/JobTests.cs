@@ -138,8 +138,14 @@ public class JobTests
 		Assert.Equal(EnemyBehaviorController.Behaviors.AttackPlayer, Game.Get<EnemyBehaviorController>("Target").GetBehavior());
 		Assert.True(Game.Playing("MachineGun") || Game.Playing("MachineGun2"));
 		Game.Run("wait 1");
-		Assert.InRange(GameManager.Instance.gunController.health, 1f, 90f);
-		Game.Run("wait 6");
+		GunController gun = GameManager.Instance.gunController;
+		Assert.InRange(gun.health, 1f, 90f);
+		// the hit that takes the last of the health loses the mission
+		gun.health = 10f;
+		for (int i = 0; i < 60 && gun.health > 0f; i++)
+			Player.Frames(1);
+		Assert.True(GameManager.hasFinishedLevel);
+		Game.Run("wait 1.2");
 		Assert.True(Game.Shown("LoseScreen"));
 	}
 
@@ -355,7 +361,15 @@ public class JobTests
 		Game.PlayChapter(1);
 		Transform target = Game.Find("Target").transform;
 		Assert.Equal(-3f * 0.3f + 8f, target.position.z, 3);
-		Game.Get<EnemyBehaviorController>("Target").shouldFadeOut = true;
+		EnemyBehaviorController terrorist = Game.Get<EnemyBehaviorController>("Target");
+		terrorist.shouldFadeOut = true;
+		// while a linked character lives, the shot one neither dies nor fades
+		terrorist.enemiesKill.enemiesToKill = new[] { Game.Get<EnemyBehaviorController>("Civilian") };
+		Game.Shoot("Target");
+		Game.Run("wait 2");
+		Assert.Equal(1f, Game.Get<tk2dSprite>("TargetSprite").color.a);
+		Assert.DoesNotContain("ACHIEVEMENT_ID_15", AVGooglePlayInterface.unlocked);
+		terrorist.enemiesKill.enemiesToKill = new EnemyBehaviorController[0];
 		Game.Shoot("Target");
 		GameObject gun = Game.Find("GunFly(Clone)");
 		Assert.Equal("gunAk", gun.GetComponent<tk2dSprite>().spriteName);

@@ -30,7 +30,7 @@ public class ButtonRetryLevel : MonoBehaviour
 		gameScreenObject.SetActive(false);
 		cameraGameScreen.SetActive(false);
 		Application.LoadLevelAdditive (missionMenu.levelStats.levelSceneName[LevelConstant.levelID]);
-		GoogleAnalytics.m_Instance.LogEvent ("GamePlay", "RetryLevel", Application.loadedLevelName, 0);
+		GoogleAnalytics.m_Instance.LogEvent ("GamePlay", "RetryLevel", missionMenu.levelStats.levelSceneName[LevelConstant.levelID], 0);
 		Camera.main.transform.position = new Vector3(0f,0f,0f);
 		playScreen.SetActive(true);
 		// Wave counters restart from zero. Continuing a wave carries them over instead.

@@ -314,11 +314,11 @@ public class GunController : MonoBehaviour {
 			// drift the reticule. For example, acceleration.y of -0.2 gives -0.25.
 			startinPoint = 0;
 		}
-		else if(Input.acceleration.y < -0.1f && Input.acceleration.y > -0.3f)
+		else if(Input.acceleration.y <= -0.1f && Input.acceleration.y > -0.3f)
 		{
 			startinPoint = -0.25f;
 		}
-		else if(Input.acceleration.y < -0.3f && Input.acceleration.y > -0.75f)
+		else if(Input.acceleration.y <= -0.3f && Input.acceleration.y > -0.75f)
 		{
 			startinPoint = -0.5f;
 		}
@@ -494,8 +494,9 @@ public class GunController : MonoBehaviour {
 			}
 		}
 		
-		// accuracy
-		GameStats.accuracy = (int)(((float)GameStats.shotsHit / (float)GameStats.shotsFired)*100);
+		// accuracy, once a shot has been counted
+		if(GameStats.shotsFired > 0)
+			GameStats.accuracy = (int)(((float)GameStats.shotsHit / (float)GameStats.shotsFired)*100);
 	}
 	
 	// method 'FireGun'

@@ -117,7 +117,7 @@ public static class Player
 		Frames(2);
 	}
 
-	// The visible screens, every visible text, the reticule and the sounds playing.
+	// The visible screens and buttons, every visible text, the reticule and the sounds playing.
 	public static void Show()
 	{
 		string visible = "";
@@ -127,6 +127,10 @@ public static class Player
 				visible += " " + screen.name;
 		}
 		Console.WriteLine("Screens:" + visible);
+		string buttons = "";
+		foreach (ButtonHandler button in UnityEngine.Object.FindObjectsOfType<ButtonHandler>())
+			buttons += " " + button.name;
+		Console.WriteLine("Buttons:" + buttons);
 		foreach (tk2dTextMesh text in UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>())
 		{
 			if (text.text.Length > 0)

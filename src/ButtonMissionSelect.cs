@@ -46,7 +46,7 @@ public class ButtonMissionSelect : MonoBehaviour{
 		yield return new WaitForSeconds(0.5f);
 		LevelConstant.levelID = GetLevelID();
 		// a mission already won is a replay
-		GameManager.isReplyingLevel = GetStars() > 0;
+		GameManager.isReplayingLevel = GetStars() > 0;
 		Application.LoadLevelAdditive(missionMenu.levelStats.levelSceneName[LevelConstant.levelID]);
 		GunController gunCon = GameObject.FindObjectOfType<GunController>();
 		if(gunCon != null){

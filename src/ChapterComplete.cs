@@ -75,14 +75,14 @@ public class ChapterComplete : MonoBehaviour
 					starParents[i].SetActive(true);
 				}
 			}
-			// Holds the chapter's lastStars from the latest SetStars. 3 or more grants the first
-			// three-star achievement.
-			int failures = buttonPlayChapter[LevelConstant.chapterID].lastStars;
-			if(failures >= 3){
+			// The chapter's stars from the latest SetStars. 3 or more grants the first three-star
+			// achievement.
+			int stars = buttonPlayChapter[LevelConstant.chapterID].lastStars;
+			if(stars >= 3){
 				AchievementHandler.achivementHandler.CompleteAchievement(eAchievements.firstThreeStar);
 			}
 			for(int i=0;i<starObjects.Length;i++){
-				if((failures-1) >= i){
+				if((stars-1) >= i){
 					starObjects[i].SetActive(true);																	
 				}
 				else{

@@ -697,7 +697,7 @@ public class EnemyBehaviorController : MonoBehaviour
 	}
 
 	// Changes the enemy direction, aka turing the sprite from left to right
-	private void ChangeEnemyDirection(bool isWalkingRight)
+	private void ChangeEnemyDirection(bool isWalkingLeft)
 	{
 		// The resulting x scale is |animScale| * parentScaleX when the argument is true, and its
 		// negative when false. For example, with animScale 1.5 under a parent scale of -1, true
@@ -713,7 +713,7 @@ public class EnemyBehaviorController : MonoBehaviour
 		
 		if(animScale < 0)
 		{
-			if(isWalkingRight)
+			if(isWalkingLeft)
 			{
 				enemyAnimation.transform.localScale = new Vector3(-animScale * parentScaleX, enemyAnimation.transform.localScale.y, enemyAnimation.transform.localScale.z);
 			}
@@ -724,7 +724,7 @@ public class EnemyBehaviorController : MonoBehaviour
 		}
 		else
 		{
-			if(isWalkingRight)
+			if(isWalkingLeft)
 			{
 				enemyAnimation.transform.localScale = new Vector3(animScale * parentScaleX, enemyAnimation.transform.localScale.y, enemyAnimation.transform.localScale.z);
 			}

@@ -89,7 +89,7 @@ public class GameManager : MonoBehaviour {
 	// has finished level bool
 	public static bool hasFinishedLevel;
 	
-	public static bool isReplyingLevel;
+	public static bool isReplayingLevel;
 	
 	// advert count
 	int advertCount;
@@ -549,7 +549,7 @@ public class GameManager : MonoBehaviour {
 		moneyEarnt2.text = "Reward $" + moneyEarn.ToString("n0");
 		
 		// check if they may play the next unlocked chapter
-		if(LevelConstant.levelID + 1 >= (LevelConstant.chapterID + 1)*6 || isReplyingLevel)
+		if(LevelConstant.levelID + 1 >= (LevelConstant.chapterID + 1)*6 || isReplayingLevel)
 		{
 			// show rating popup
 			if(LevelConstant.chapterID == 0 && PlayerPrefs.GetInt("ShownRating", 0) == 0)

@@ -22,7 +22,7 @@ public static class Game
 		GameManager.isLoadingLevel = false;
 		GameManager.retryTimes = 0;
 		GameManager.hasFinishedLevel = false;
-		GameManager.isReplyingLevel = false;
+		GameManager.isReplayingLevel = false;
 		AdMobAdvert.hasLoadedAds = false;
 		LevelConstant.chapterID = 0;
 		LevelConstant.levelID = 0;

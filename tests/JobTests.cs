@@ -208,13 +208,13 @@ public class JobTests
 		Game.Run("tap PlayButton", "tap Chapter1", "wait 1.5", "tap GunMenuMissions", "tap Mission2", "wait 1");
 		Assert.Equal(1, LevelConstant.levelID);
 		Assert.Equal("Level2", Application.loadedLevelName);
-		Assert.False(GameManager.isReplyingLevel);
+		Assert.False(GameManager.isReplayingLevel);
 		Assert.True(Game.Shown("Briefing"));
 		Game.Run("tap StartButton", "wait 0.5");
 		Assert.Equal("D: 110", Game.Text("DistanceHUD"));
 		Game.Run("tap PauseButton", "tap MenuButton", "tap PlayButton", "tap Chapter1", "wait 1.5", "tap GunMenuMissions", "tap Mission1", "wait 1");
 		Assert.Equal(0, LevelConstant.levelID);
-		Assert.True(GameManager.isReplyingLevel);
+		Assert.True(GameManager.isReplayingLevel);
 	}
 
 	[Fact]

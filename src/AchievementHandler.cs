@@ -98,7 +98,7 @@ public class AchievementHandler : MonoBehaviour
         // Flags are rebuilt from PlayerPrefs on every enable, and every earned one is sent to
         // Google Play again.
         achivementHandler = this;
-        achievementsCompleted = new bool[23];
+        achievementsCompleted = new bool[playAchievementKeys.Length];
         for (int i = 0; i < achievementsCompleted.Length; i++)
         {
 
@@ -249,7 +249,7 @@ public class AchievementHandler : MonoBehaviour
     /// </summary>
     public static void UnlockAllAchievements()
     {
-        for (int i = 0; i < 23; i++)
+        for (int i = 0; i < playAchievementKeys.Length; i++)
         {
             AVGooglePlayInterface.UnlockAchievement(playAchievementKeys[i]);
         }

@@ -20,17 +20,16 @@ public class LeaderboardHandler : MonoBehaviour {
 	/// <param name="leaderboard">Leaderboard key enum.</param>
 	/// <param name="score">Score - should be in miliseconds.</param>
 	public void UpdateLeaderboardScore(eLeaderboards leaderboard, float score) {
-		// Only 0 to 4 index the five keys; any other enum value would throw on the array lookup,
-		// so adding a board means widening this range.
-		if((int)leaderboard >= 0 && (int)leaderboard <= 4) {
+		// Only values that index a key are submitted; any other enum value would throw on the
+		// array lookup.
+		if((int)leaderboard >= 0 && (int)leaderboard < playLeaderboardKeys.Length) {
 			//submit score to platform
 			AVGooglePlayInterface.UpdateLeaderboard(playLeaderboardKeys[(int)leaderboard], score);
 			//submit total time to aggregate leaderboard
 			float totalTime = 0f;
 			if(totalTime != -1f) {
-				// Index 4 is the last key, the overall board, so key order must keep matching
-				// eLeaderboards.
-				AVGooglePlayInterface.UpdateLeaderboard(playLeaderboardKeys[4], totalTime);
+				// The overall board; key order must keep matching eLeaderboards.
+				AVGooglePlayInterface.UpdateLeaderboard(playLeaderboardKeys[(int)eLeaderboards.levels_All], totalTime);
 			}
 		}
 		else {
@@ -44,8 +43,7 @@ public class LeaderboardHandler : MonoBehaviour {
 	/// unsubmitted leaderboad data
 	/// </summary>
 	public static void SubmitAllLeaderboardTimes() {
-		// The bound 5 must stay equal to the key count.
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < playLeaderboardKeys.Length; i++) {
 			AVGooglePlayInterface.UpdateLeaderboard(playLeaderboardKeys[i], 100000f);
 		}
 	}

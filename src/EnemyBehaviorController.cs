@@ -838,7 +838,6 @@ public class EnemyBehaviorController : MonoBehaviour
 				if(patrolSettings.patrolLocations.Length > 1)
 				{
 					patrolTimeLerp = Time.time - patrolTime;
-					float t = (float)patrolTimeLerp / (patrolSettings.patrolSpeed/1);
 
 					// patrolSpeed is in world units per second, so the default of 0.005 moves
 					// 0.005 units each second.

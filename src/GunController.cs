@@ -365,7 +365,7 @@ public class GunController : MonoBehaviour {
 		if(enemyCh.GetBehavior() == EnemyBehaviorController.Behaviors.DriveVehicle || enemyCh.GetBehavior() == EnemyBehaviorController.Behaviors.DriveVehicleFlee && enemyCh.GetIsDead() == false) {
 			// && binds before ||, so any DriveVehicle hit spawns a hole, but DriveVehicleFlee only
 			// while not dead. The hole is placed one unit toward the camera.
-			GameObject hole = (GameObject)Instantiate(Resources.Load("GlassHole"), hitPoint + new Vector3(0,0,-1), Quaternion.identity);
+			Instantiate(Resources.Load("GlassHole"), hitPoint + new Vector3(0,0,-1), Quaternion.identity);
 		}
 		
 		// start to die
@@ -496,7 +496,7 @@ public class GunController : MonoBehaviour {
 		
 		// accuracy, once a shot has been counted
 		if(GameStats.shotsFired > 0)
-			GameStats.accuracy = (int)(((float)GameStats.shotsHit / (float)GameStats.shotsFired)*100);
+			GameStats.accuracy = (int)(((float)GameStats.shotsHit / GameStats.shotsFired)*100);
 	}
 	
 	// method 'FireGun'

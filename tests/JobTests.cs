@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One short test a job of ../shared/JOBS.md, each started the way the player starts it.
+// One short test for each thing the game does, each started the way the player starts it.
 public class JobTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, related cases grouped.
+// The rules those tests rest on, related cases grouped.
 public class RuleTests
 {
 	[Fact]
